@@ -1,0 +1,96 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LoadingScene : MonoBehaviour
+{
+    public GUIStyle bgImage;
+    public GUIStyle noteStyle;
+    public int counter;
+    public string str;
+    public Font font1small;
+    public Font font1large;
+    public PlayerPreferences playerPreferencesScript;
+
+    /// <summary>
+    /// Starting at 1 makes the first frame show a single dot.
+    /// </summary>
+    public LoadingScene()
+    {
+        counter = 1;
+    }
+
+    public virtual void Start()
+    {
+        var isamazon = true;
+
+        // Only an exact width of 480 gets the small font; every other width gets the large one.
+        if (Screen.width == 480)
+        {
+            noteStyle.font = font1small;
+        }
+        else
+        {
+            noteStyle.font = font1large;
+        }
+        // Left margin scales with screen width, e.g. 1920 / 1.92 = 1000 pixels.
+        noteStyle.margin.left = (int)(Screen.width / 1.92f);
+        // Stays null when the state is neither Ready nor StageEnd, and then no scene is loaded.
+        AsyncOperation async = null;
+        if (GameState.gameState == GameStatus.Ready)
+        {
+            // isamazon is always true, so this only checks that both flags are set.
+            if (PlayerPreferences.isAmazon == isamazon)
+            {
+                Debug.Log("--------Loading scene start function if block---------");
+                if (MainMenu.FirstTimeLoadCheck == isamazon)
+                {
+                    Debug.Log("FirstTimeLoadCheck at startclicking menu" + MainMenu.FirstTimeLoadCheck);
+                    // Volume is zeroed before playback starts so the car sound is silent, then
+                    // paused.
+                    RRSocialNetworkPluginKit.setCarVolume(0f);
+                    RRSocialNetworkPluginKit.playSoundCar(-1, 0f);
+                    RRSocialNetworkPluginKit.pauseSoundCar();
+                }
+            }
+            UserPrefs.TravelFactor = (int)UserPrefs.speed;
+            UserPrefs.SteerLimit = (int)UserPrefs.steer;
+            async = Application.LoadLevelAsync("Main Scene");
+        }
+        else if (GameState.gameState == GameStatus.StageEnd)
+        {
+            async = Application.LoadLevelAsync("StageEnd");
+        }
+    }
+
+    public virtual void OnGUI()
+    {
+        GUILayout.BeginArea(new Rect(0, 0, Screen.width, Screen.height), bgImage);
+        if (counter == 1)
+        {
+            str = ".";
+        }
+        else if (counter == 2)
+        {
+            str = "..";
+        }
+        else if (counter == 3)
+        {
+            str = "...";
+        }
+        else if (counter == 4)
+        {
+            str = "....";
+        }
+        GUILayout.Label("Please wait, loading" + str, noteStyle);
+        if (counter <= 4)
+        {
+            counter = (int)(counter + Time.deltaTime);
+        }
+        else
+        {
+            counter = 1;
+        }
+        GUILayout.EndArea();
+    }
+}
