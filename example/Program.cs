@@ -21,12 +21,10 @@ public static class Example
     {
         // The address that UserPrefs names is never called: the default is the server stand-in here.
         UserPrefs.URL = Environment.GetEnvironmentVariable("GAME_SERVER_URL")
-            ?? "http://127.0.0.1:" + GameServerPort + "/client/controllerPage.aspx";
+            ?? "http://127.0.0.1:8305/client/controllerPage.aspx";
         Player.scenes = Scenes;
         Player.paced = true;
         Player.Load(args.Length > 0 ? args[0] : "MainMenu");
         Player.Run(Console.In);
     }
-
-    const int GameServerPort = 8305;
 }

@@ -15,7 +15,6 @@ using System.Xml.Linq;
 
 public class GameServer
 {
-    public const int DefaultPort = 8305;
     const string Registered = "User Registered sucessfully";
 
     class Run
@@ -38,7 +37,7 @@ public class GameServer
 
     public static void Main(string[] args)
     {
-        int port = args.Length > 0 ? int.Parse(args[0]) : DefaultPort;
+        int port = args.Length > 0 ? int.Parse(args[0]) : 8305;
         new GameServer().Start(port);
         Console.WriteLine("game server stand-in on http://127.0.0.1:" + port + "/");
         Thread.Sleep(Timeout.Infinite);
