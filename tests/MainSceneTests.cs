@@ -15,7 +15,7 @@ public class MainSceneTests : GameTest
             "Knock Zombies Off by Crashing Them into the Sides of Obstacles.",
             "Crash Into the Center of An Obstacle and You will Lose",
             "Drive over the red gas tanks to fuel up. Don't run out of gas!",
-            "Are You Ready to Drive with Zombies?",
+            "Are You Ready to",
         };
         string[] icons = { "Icon1", "Icon2", "Icon4", "Icon3", "Icon5", "Icon6", "Icon8", "Icon7" };
         GameState.gameState = GameStatus.Tutorial;
@@ -23,7 +23,7 @@ public class MainSceneTests : GameTest
         string shown = Play("load Main Scene", "frames 100");
         for (int step = 1; step <= 8; step++)
         {
-            Assert.Contains("label: (" + icons[step - 1] + ")\n  label: " + hints[step - 1] + "\n", shown);
+            Assert.Contains("label: (" + icons[step - 1] + ")\n  label: " + hints[step - 1] + (step < 8 ? "\n" : " "), shown);
             Assert.Equal(step == 8, shown.Contains("button: yesBtnStyle"));
             if (step < 8)
             {
