@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 [Serializable]
@@ -357,17 +358,18 @@ public class AfterLosingMenu : MonoBehaviour
 				dailyCheck = false;
 			}
 			// The five-mile streak grows only when its own timestamp is more than 1 and less than
-			// 2 days old and at least 5 miles have built up. Its reset below tests the plain game
-			// gap (timeSpan), not timeSpan2.
+			// 2 days old and at least 5 miles have built up. Once that timestamp is over 2 days old
+			// the streak starts again from this game.
 			if (timeSpan2.TotalDays > 1.0 && timeSpan2.TotalDays < 2.0 && dailyCheck == flag)
 			{
 				PlayerPreferences.lgdtDiffFive++;
 				PlayerPreferences.lastGameDateTimeFive = DateTime.Now;
 				PlayerPreferences.dtm = 0;
 			}
-			else if (timeSpan.TotalDays > 2.0)
+			else if (timeSpan2.TotalDays > 2.0)
 			{
 				PlayerPreferences.lgdtDiffFive = 0;
+				PlayerPreferences.lastGameDateTimeFive = DateTime.Now;
 			}
 			// A run of 10 miles or more clears the lock for the vehicle in use; ACH17 needs every
 			// one of these locks cleared.
@@ -484,7 +486,7 @@ public class AfterLosingMenu : MonoBehaviour
 			// is done.
 			if (PlayerPreferences.allACH || !(checkDialouge == flag))
 			{
-				if (!checkDialouge)
+				if (PlayerPreferences.allACH || !checkDialouge)
 				{
 					GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
 					GUILayout.BeginHorizontal(GUIStyle.none, GUILayout.Width((float)Screen.width - (float)Screen.width / 20f), GUILayout.Height((float)Screen.height - (float)Screen.height / 12f));
@@ -928,7 +930,7 @@ public class AfterLosingMenu : MonoBehaviour
 			form.AddField("IMEI", PlayerPreferences.deviceUniqueIdentifier);
 			form.AddField("PageName", "UpdateScore.aspx");
 			form.AddField("USER_NAME", string.Empty + PlayerPreferences.userName + string.Empty);
-			form.AddField("MILES_COUNT", string.Empty + (HUDScript.milesDriven * 0.1f).ToString("F1") + string.Empty);
+			form.AddField("MILES_COUNT", string.Empty + (HUDScript.milesDriven * 0.1f).ToString("F1", CultureInfo.InvariantCulture) + string.Empty);
 			form.AddField("KILLS_COUNT", string.Empty + HUDScript.zombiesKilled + string.Empty);
 			if (PlayerPreferences.isAmazon == flag)
 			{
@@ -1540,10 +1542,10 @@ public class AfterLosingMenu : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("imei", PlayerPreferences.deviceUniqueIdentifier);
 		form.AddField("pageName", "availAchievement.aspx");
-		// caseTurn is read at send time and again after the reply, when queueing. The reward guard
-		// keeps it fixed until Continue, but pressing Continue before the reply arrives can queue
-		// a later achievement's ID.
-		form.AddField("achievid", string.Empty + caseTurn + string.Empty);
+		// caseTurn is kept as it was at send time, so a Continue pressed before the reply arrives
+		// cannot queue a later achievement's ID.
+		int achievid = caseTurn;
+		form.AddField("achievid", string.Empty + achievid + string.Empty);
 		form.AddField("gainedCoins", string.Empty + coins + string.Empty);
 		Debug.Log("Coins send in AchievementRequest " + coins);
 		WWW www = new WWW(url, form);
@@ -1569,7 +1571,7 @@ public class AfterLosingMenu : MonoBehaviour
 						// entry lands inside the root element; the queue must always end with that
 						// tag or this cuts into other text.
 						PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest.Remove(length - 7, 7);
-						PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest + "<Achievement>" + "<pageName>availAchievement.aspx</pageName>" + "<achievid>" + caseTurn + "</achievid>" + "<gainedCoins>" + coins + "</gainedCoins>" + "</Achievement>" + "</Game>";
+						PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest + "<Achievement>" + "<pageName>availAchievement.aspx</pageName>" + "<achievid>" + achievid + "</achievid>" + "<gainedCoins>" + coins + "</gainedCoins>" + "</Achievement>" + "</Game>";
 					}
 				}
 				// TotalCoins is read only after a true Status, so the server must send Status
@@ -1596,7 +1598,7 @@ public class AfterLosingMenu : MonoBehaviour
 			// Same queue append as the status-failure path: strip the 7-character "</Game>"
 			// closer, add the achievement entry, then close the root again.
 			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest.Remove(length2 - 7, 7);
-			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest + "<Achievement>" + "<pageName>availAchievement.aspx</pageName>" + "<achievid>" + caseTurn + "</achievid>" + "<gainedCoins>" + coins + "</gainedCoins>" + "</Achievement>" + "</Game>";
+			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest + "<Achievement>" + "<pageName>availAchievement.aspx</pageName>" + "<achievid>" + achievid + "</achievid>" + "<gainedCoins>" + coins + "</gainedCoins>" + "</Achievement>" + "</Game>";
 		}
 		PlayerPreferences.Save();
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -154,8 +155,8 @@ public class Leaderboard : MonoBehaviour
 
 								this.toggleKeyButtonStates(milesDrivenbtn,killsbtn, MainTab.MILES);
 								// The tab state changes even while a request is in flight. No new
-								// request starts then, so the displayed data can belong to the
-								// previous tab or period.
+								// request starts then: the one in flight asks again for the new tab
+								// or period when its reply comes.
 								if(!requestStatus)
 								{
 									requestStatus = true;
@@ -355,7 +356,7 @@ public class Leaderboard : MonoBehaviour
 												GUILayout.EndVertical();
 									}
 													GUILayout.BeginVertical(GUILayout.Width((Screen.width)/3), 
-																		GUILayout.Width((Screen.height)/3));
+																		GUILayout.Height((Screen.height)/3));
 												// Taller screens get one extra blank line, to push
 												// the stats block lower.
 												if(Screen.height > 480)
@@ -410,17 +411,20 @@ public class Leaderboard : MonoBehaviour
 
 	public virtual IEnumerator Request()
 	{
-		// Only the name pool is emptied here. The kills and miles pools keep entries from earlier
-		// requests.
+		// Every pool is emptied here, so the lists hold only this request's entries.
 		if(usersNamePool.length > 0)
 		{
 			for(int k=0; usersNamePool.length>0;k++)
 			{object temp = usersNamePool.shift();}
 		}
+		usersKillsPool = new UnityScript.Lang.Array();
+		usersMilesDrivenPool = new UnityScript.Lang.Array();
 
 		if(requestStatus)
 		{
 			Debug.Log("Request Send LeaderBoard");
+			MainTab askedTab = mainTabType;
+			Era askedEra = eraTab;
 			string url = UserPrefs.URL;
 			WWWForm form = new WWWForm();
 			form.AddField("IMEI",PlayerPreferences.deviceUniqueIdentifier);
@@ -443,6 +447,13 @@ public class Leaderboard : MonoBehaviour
 			// the meantime.
 			yield return www;
 
+			// A tab or period chosen meanwhile drops this reply and asks again.
+			if(mainTabType != askedTab || eraTab != askedEra)
+			{
+				StartCoroutine(Request());
+				yield break;
+			}
+
 			// On an error, the old rank, best and lists are kept and shown again.
 			if(www.error == null)
 			{
@@ -453,11 +464,12 @@ public class Leaderboard : MonoBehaviour
 				// Clearing the resolver stops the reader from fetching external DTDs or entities.
 				reader.XmlResolver = null;
 
+				try
+				{
 				while(reader.Read())
 				{
 					// Matching is by element name only, so ReadString takes the text content. A
-					// malformed number makes Parse throw, which ends the coroutine before
-					// requestStatus is reset.
+					// malformed number makes Parse throw, and the reply counts as an error.
 					if(reader.Name == "rank")
 					{
 						string tempMyRank = reader.ReadString().ToString();
@@ -470,13 +482,12 @@ public class Leaderboard : MonoBehaviour
 						totalRec = int.Parse(tempTotalRec);
 					}
 					
-					// The server uses the same "best" element for both tabs. The current tab
-					// decides how it is parsed, so a tab switch during the request would misread
-					// it.
+					// The server uses the same "best" element for both tabs. The current tab,
+					// the one asked for, decides how it is parsed.
 					if(reader.Name == "best" && mainTabType == MainTab.MILES)
 					{
 						string tempMyBest = reader.ReadString().ToString();
-						myMiles = float.Parse(tempMyBest);
+						myMiles = float.Parse(tempMyBest, CultureInfo.InvariantCulture);
 					}
 					
 					if(reader.Name == "best" && mainTabType == MainTab.KILLS)
@@ -502,8 +513,15 @@ public class Leaderboard : MonoBehaviour
 					if(reader.Name == "miles")
 					{
 						string tempMiles = reader.ReadString().ToString();
-						poolsLength = usersMilesDrivenPool.unshift(float.Parse(tempMiles));
+						poolsLength = usersMilesDrivenPool.unshift(float.Parse(tempMiles, CultureInfo.InvariantCulture));
 					}
+				}
+				}
+				catch(Exception e)
+				{
+					// A list cut short shows no entries.
+					Debug.Log("WWW Error: "+ e.Message);
+					usersNamePool = new UnityScript.Lang.Array();
 				}
 				
 				requestStatus = false;

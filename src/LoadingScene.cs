@@ -6,7 +6,7 @@ public class LoadingScene : MonoBehaviour
 {
     public GUIStyle bgImage;
     public GUIStyle noteStyle;
-    public int counter;
+    public float counter;
     public string str;
     public Font font1small;
     public Font font1large;
@@ -66,26 +66,26 @@ public class LoadingScene : MonoBehaviour
     public virtual void OnGUI()
     {
         GUILayout.BeginArea(new Rect(0, 0, Screen.width, Screen.height), bgImage);
-        if (counter == 1)
+        if ((int)counter == 1)
         {
             str = ".";
         }
-        else if (counter == 2)
+        else if ((int)counter == 2)
         {
             str = "..";
         }
-        else if (counter == 3)
+        else if ((int)counter == 3)
         {
             str = "...";
         }
-        else if (counter == 4)
+        else if ((int)counter == 4)
         {
             str = "....";
         }
         GUILayout.Label("Please wait, loading" + str, noteStyle);
         if (counter <= 4)
         {
-            counter = (int)(counter + Time.deltaTime);
+            counter += Time.deltaTime;
         }
         else
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 using System.Xml;
 using System.IO;
 
@@ -712,22 +713,21 @@ public class MainMenu : MonoBehaviour
                 }
                 if (reader.Name == "TotalMiles")
                 {
-                    // float.Parse uses the device's current culture, so the decimal separator in
-                    // the reply must match that culture.
-                    tempTotalMiles = float.Parse(reader.ReadString());
+                    // The reply writes numbers with a dot, whatever the device's culture.
+                    tempTotalMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
                     PlayerPreferences.totalMiles = tempTotalMiles;
                 }
                 if (reader.Name == "BestKills")
                 {
                     // Parsed as a float and then truncated, so a value such as "12.0" or "12.7" is
                     // stored as 12.
-                    tempBestKills = (int)float.Parse(reader.ReadString());
+                    tempBestKills = (int)float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
                     PlayerPreferences.bestKills = tempBestKills;
 
                 }
                 if (reader.Name == "BestMiles")
                 {
-                    tempBestMiles = float.Parse(reader.ReadString());
+                    tempBestMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
                     PlayerPreferences.bestMiles = tempBestMiles;
                 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -17,6 +18,7 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     readonly TextWriter console = Console.Out;
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
     readonly StringWriter output = new StringWriter();
     readonly string prefs = Path.GetTempFileName();
     GameServer server;
@@ -40,6 +42,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        CultureInfo.CurrentCulture = culture;
         server?.Stop();
         File.Delete(prefs);
     }

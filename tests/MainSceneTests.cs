@@ -100,6 +100,12 @@ public class MainSceneTests : GameTest
         GameOver(5);
         Assert.Equal(3, PlayerPreferences.lgdtDiffFive);
         Assert.Equal(0, PlayerPreferences.dtm);
+
+        // Days of play without five miles leave its last step over two days old: it starts again.
+        PlayerPreferences.lastGameDateTimeFive = DateTime.Now.AddDays(-3);
+        GameOver(10);
+        Assert.Equal(0, PlayerPreferences.lgdtDiffFive);
+        Assert.True((DateTime.Now - PlayerPreferences.lastGameDateTimeFive).TotalSeconds < 60);
     }
 
     [Fact]

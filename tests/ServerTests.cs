@@ -1,18 +1,20 @@
 using System.Collections.Specialized;
+using System.Globalization;
+using UnityEngine;
 using Xunit;
 
 public class ServerTests : GameTest
 {
     const string QueuedAchievement = "<Achievement><pageName>availAchievement.aspx</pageName><achievid>2</achievid><gainedCoins>5</gainedCoins></Achievement>";
 
-    /// <summary>The server stand-in, but for a getProgress reply of the test's own.</summary>
-    class OwnProgress : GameServer
+    /// <summary>The server stand-in, but for a reply of the test's own to one page.</summary>
+    class OwnReply : GameServer
     {
-        public string reply;
+        public string page = "getProgress.aspx", reply;
 
         public override string Answer(NameValueCollection form)
         {
-            return form["pageName"] == "getProgress.aspx" ? reply : base.Answer(form);
+            return form["pageName"] == page ? reply : base.Answer(form);
         }
     }
 
@@ -43,6 +45,8 @@ public class ServerTests : GameTest
         Post(Me, "UpdateScore.aspx", "USER_NAME", "alice", "MILES_COUNT", "7.25", "KILLS_COUNT", "4");
         Post(Me, "availAchievement.aspx", "achievid", "2", "gainedCoins", "5");
         Post(Me, "availAchievement.aspx", "achievid", "22", "gainedCoins", "5");
+        // A device whose decimal separator is a comma reads the server's dot.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
         Assert.Contains("label: Welcome, alice", Play("load MainMenu"));
         Assert.Equal(10, PlayerPreferences.coinCount);
@@ -61,7 +65,7 @@ public class ServerTests : GameTest
     [Fact]
     public void ProductsAndAchievementsInTheProgressReplyCountOnceAndClearTheirLocks()
     {
-        StartServer(new OwnProgress
+        StartServer(new OwnReply
         {
             reply = "<Progress><Status>true</Status><userName>" + Me + "</userName><Id>3</Id><Id>3</Id>"
                 + "<prodName>gtspeedster</prodName><prodName>gtspeedster</prodName><prodName>m16</prodName>"
@@ -106,6 +110,23 @@ public class ServerTests : GameTest
         Assert.Contains("load scene: MainMenu", Play("key Escape"));
         Play("load Leaderboard");
         Assert.Contains("load scene: MainMenu", Play("click logoStyle"));
+
+        // The kills tab chosen while the first request is out is asked for when its reply comes.
+        Player.Load("Leaderboard");
+        Assert.Contains("label: 2 of 4\n  label: Your Best:\n  label: 50 Kills", Play("click killsbtn"));
+
+        // A device whose decimal separator is a comma reads the server's dot.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Contains("label: 1.\n  label: 12,5\n  label: - carol", Play("load Leaderboard"));
+    }
+
+    [Fact]
+    public void ALeaderboardReplyWithAnEmptyNumberEndsTheWaitAndATabAsksAgain()
+    {
+        StartServer(new OwnReply { page = "LeaderBoard.aspx", reply = "<LeaderBoard><rank>1</rank><total>1</total><best>2.5</best><player><name>carol</name><miles></miles></player></LeaderBoard>" });
+
+        Assert.Contains("label: 1 of 1", Play("load Leaderboard"));
+        Assert.Contains("log: Request Send LeaderBoard", Play("click killsbtn"));
     }
 
     [Fact]
@@ -204,6 +225,10 @@ public class ServerTests : GameTest
             GameOver(12, 3);
             Assert.Contains("load scene: " + button[1], Play("click " + button[0]));
         }
+
+        // A player with every achievement goes straight to the stats.
+        PlayerPreferences.allACH = true;
+        Assert.Contains("label: YOU DROVE", GameOver(12, 3));
     }
 
     [Fact]
@@ -213,6 +238,8 @@ public class ServerTests : GameTest
         Post("d1", "registeruser.aspx", "USER_NAME", "bob");
         PlayerPreferences.userName = "bob";
         PlayerPreferences.isReviewed = true;
+        // On a device whose decimal separator is a comma the score still goes out with a dot.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
 
         GameOver(12);
         Assert.Contains("label: Name already exists", Play("frames 1"));
