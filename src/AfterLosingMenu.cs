@@ -263,7 +263,8 @@ public class AfterLosingMenu : MonoBehaviour
 			tempNameData = PlayerPreferences.userName;
 		}
 		nameChanged = false;
-		checkDialouge = true;
+		// With every achievement done there is none to show, and the stats come straight away.
+		checkDialouge = !PlayerPreferences.allACH;
 		// A 480-pixel-wide screen gets the small fonts; every other width gets the large ones.
 		if (Screen.width == 480)
 		{
@@ -486,7 +487,7 @@ public class AfterLosingMenu : MonoBehaviour
 			// is done.
 			if (PlayerPreferences.allACH || !(checkDialouge == flag))
 			{
-				if (PlayerPreferences.allACH || !checkDialouge)
+				if (!checkDialouge)
 				{
 					GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
 					GUILayout.BeginHorizontal(GUIStyle.none, GUILayout.Width((float)Screen.width - (float)Screen.width / 20f), GUILayout.Height((float)Screen.height - (float)Screen.height / 12f));
