@@ -318,7 +318,6 @@ public class AfterLosingMenu : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		if (GameState.gameState != GameStatus.GameOver)
 		{
 			return;
@@ -361,7 +360,7 @@ public class AfterLosingMenu : MonoBehaviour
 			// The five-mile streak grows only when its own timestamp is more than 1 and less than
 			// 2 days old and at least 5 miles have built up. Once that timestamp is over 2 days old
 			// the streak starts again from this game.
-			if (timeSpan2.TotalDays > 1.0 && timeSpan2.TotalDays < 2.0 && dailyCheck == flag)
+			if (timeSpan2.TotalDays > 1.0 && timeSpan2.TotalDays < 2.0 && dailyCheck)
 			{
 				PlayerPreferences.lgdtDiffFive++;
 				PlayerPreferences.lastGameDateTimeFive = DateTime.Now;
@@ -376,31 +375,31 @@ public class AfterLosingMenu : MonoBehaviour
 			// one of these locks cleared.
 			if (HUDScript.milesDriven * 0.1f >= 10f)
 			{
-				if (PlayerPreferences.joatJeepLock == flag && UserPrefs.vehicleSelected == Vehicles.Jeep)
+				if (PlayerPreferences.joatJeepLock && UserPrefs.vehicleSelected == Vehicles.Jeep)
 				{
 					PlayerPreferences.joatJeepLock = false;
 				}
-				if (PlayerPreferences.joatSportsCarLock == flag && UserPrefs.vehicleSelected == Vehicles.SportsCar)
+				if (PlayerPreferences.joatSportsCarLock && UserPrefs.vehicleSelected == Vehicles.SportsCar)
 				{
 					PlayerPreferences.joatSportsCarLock = false;
 				}
-				if (PlayerPreferences.joatFormula1Lock == flag && UserPrefs.vehicleSelected == Vehicles.Formula1)
+				if (PlayerPreferences.joatFormula1Lock && UserPrefs.vehicleSelected == Vehicles.Formula1)
 				{
 					PlayerPreferences.joatFormula1Lock = false;
 				}
-				if (PlayerPreferences.joatPickupLock == flag && UserPrefs.vehicleSelected == Vehicles.Pickup)
+				if (PlayerPreferences.joatPickupLock && UserPrefs.vehicleSelected == Vehicles.Pickup)
 				{
 					PlayerPreferences.joatPickupLock = false;
 				}
-				if (PlayerPreferences.joatSportyTruckLock == flag && UserPrefs.vehicleSelected == Vehicles.SportyTruck)
+				if (PlayerPreferences.joatSportyTruckLock && UserPrefs.vehicleSelected == Vehicles.SportyTruck)
 				{
 					PlayerPreferences.joatSportyTruckLock = false;
 				}
-				if (PlayerPreferences.joatAmericanClassicLock == flag && UserPrefs.vehicleSelected == Vehicles.AmericanClassic)
+				if (PlayerPreferences.joatAmericanClassicLock && UserPrefs.vehicleSelected == Vehicles.AmericanClassic)
 				{
 					PlayerPreferences.joatAmericanClassicLock = false;
 				}
-				if (PlayerPreferences.joatCopCarLock == flag && UserPrefs.vehicleSelected == Vehicles.PoliceCar)
+				if (PlayerPreferences.joatCopCarLock && UserPrefs.vehicleSelected == Vehicles.PoliceCar)
 				{
 					PlayerPreferences.joatCopCarLock = false;
 				}
@@ -485,7 +484,7 @@ public class AfterLosingMenu : MonoBehaviour
 		{
 			// Stats are drawn once checkDialouge is false, or straight away when every achievement
 			// is done.
-			if (PlayerPreferences.allACH || !(checkDialouge == flag))
+			if (PlayerPreferences.allACH || !checkDialouge)
 			{
 				if (!checkDialouge)
 				{
@@ -637,7 +636,7 @@ public class AfterLosingMenu : MonoBehaviour
 			{
 				// Each branch stores the icon, name, text and coin reward and sets caseTurn;
 				// showAchievement uses caseTurn to pick the lock to clear and the ID to send.
-				if (PlayerPreferences.ACH1Lock == flag && PlayerPreferences.isTutorial == flag)
+				if (PlayerPreferences.ACH1Lock && PlayerPreferences.isTutorial)
 				{
 					Debug.Log("CASE 1");
 					caseTurn = 1;
@@ -646,7 +645,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription1;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH2Lock == flag && PlayerPreferences.totalMiles >= 10f)
+				else if (PlayerPreferences.ACH2Lock && PlayerPreferences.totalMiles >= 10f)
 				{
 					Debug.Log("CASE 2");
 					caseTurn = 2;
@@ -655,7 +654,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription2;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH3Lock == flag && PlayerPreferences.totalMiles >= 50f)
+				else if (PlayerPreferences.ACH3Lock && PlayerPreferences.totalMiles >= 50f)
 				{
 					Debug.Log("CASE 3");
 					caseTurn = 3;
@@ -664,7 +663,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription3;
 					coinsX = 10;
 				}
-				else if (PlayerPreferences.ACH4Lock == flag && PlayerPreferences.totalMiles >= 500f)
+				else if (PlayerPreferences.ACH4Lock && PlayerPreferences.totalMiles >= 500f)
 				{
 					Debug.Log("CASE 4");
 					caseTurn = 4;
@@ -673,7 +672,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription4;
 					coinsX = 25;
 				}
-				else if (PlayerPreferences.ACH5Lock == flag && PlayerPreferences.totalMiles >= 2451f)
+				else if (PlayerPreferences.ACH5Lock && PlayerPreferences.totalMiles >= 2451f)
 				{
 					Debug.Log("CASE 5");
 					caseTurn = 5;
@@ -682,7 +681,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription5;
 					coinsX = 100;
 				}
-				else if (PlayerPreferences.ACH6Lock == flag && PlayerPreferences.totalKills >= 50)
+				else if (PlayerPreferences.ACH6Lock && PlayerPreferences.totalKills >= 50)
 				{
 					Debug.Log("CASE 6");
 					caseTurn = 6;
@@ -691,7 +690,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription6;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH7Lock == flag && PlayerPreferences.totalKills >= 500)
+				else if (PlayerPreferences.ACH7Lock && PlayerPreferences.totalKills >= 500)
 				{
 					Debug.Log("CASE 7");
 					caseTurn = 7;
@@ -700,7 +699,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription7;
 					coinsX = 10;
 				}
-				else if (PlayerPreferences.ACH8Lock == flag && PlayerPreferences.totalKills >= 2000)
+				else if (PlayerPreferences.ACH8Lock && PlayerPreferences.totalKills >= 2000)
 				{
 					Debug.Log("CASE 8");
 					caseTurn = 8;
@@ -709,7 +708,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription8;
 					coinsX = 25;
 				}
-				else if (PlayerPreferences.ACH9Lock == flag && PlayerPreferences.totalKills >= 10000)
+				else if (PlayerPreferences.ACH9Lock && PlayerPreferences.totalKills >= 10000)
 				{
 					Debug.Log("CASE 9");
 					caseTurn = 9;
@@ -718,7 +717,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription9;
 					coinsX = 50;
 				}
-				else if (PlayerPreferences.ACH10Lock == flag && PlayerPreferences.totalKills >= 200000)
+				else if (PlayerPreferences.ACH10Lock && PlayerPreferences.totalKills >= 200000)
 				{
 					Debug.Log("CASE 10");
 					caseTurn = 10;
@@ -727,7 +726,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription10;
 					coinsX = 100;
 				}
-				else if (PlayerPreferences.ACH11Lock == flag && PlayerPreferences.allGunsEmpty == flag)
+				else if (PlayerPreferences.ACH11Lock && PlayerPreferences.allGunsEmpty)
 				{
 					Debug.Log("CASE 11");
 					caseTurn = 11;
@@ -736,7 +735,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription11;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH12Lock == flag && (HUDScript.milesDriven * 0.1f >= 5f || PlayerPreferences.bestMiles >= 5f))
+				else if (PlayerPreferences.ACH12Lock && (HUDScript.milesDriven * 0.1f >= 5f || PlayerPreferences.bestMiles >= 5f))
 				{
 					Debug.Log("CASE 12");
 					caseTurn = 12;
@@ -745,7 +744,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription12;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH13Lock == flag && (HUDScript.milesDriven * 0.1f >= 10f || PlayerPreferences.bestMiles >= 10f))
+				else if (PlayerPreferences.ACH13Lock && (HUDScript.milesDriven * 0.1f >= 10f || PlayerPreferences.bestMiles >= 10f))
 				{
 					Debug.Log("CASE 13");
 					caseTurn = 13;
@@ -754,7 +753,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription13;
 					coinsX = 10;
 				}
-				else if (PlayerPreferences.ACH14Lock == flag && (HUDScript.milesDriven * 0.1f >= 20f || PlayerPreferences.bestMiles >= 20f))
+				else if (PlayerPreferences.ACH14Lock && (HUDScript.milesDriven * 0.1f >= 20f || PlayerPreferences.bestMiles >= 20f))
 				{
 					Debug.Log("CASE 14");
 					caseTurn = 14;
@@ -763,7 +762,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription14;
 					coinsX = 20;
 				}
-				else if (PlayerPreferences.ACH15Lock == flag && (HUDScript.milesDriven * 0.1f >= 50f || PlayerPreferences.bestMiles >= 50f))
+				else if (PlayerPreferences.ACH15Lock && (HUDScript.milesDriven * 0.1f >= 50f || PlayerPreferences.bestMiles >= 50f))
 				{
 					Debug.Log("CASE 15");
 					caseTurn = 15;
@@ -772,7 +771,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription15;
 					coinsX = 50;
 				}
-				else if (PlayerPreferences.ACH16Lock == flag && (HUDScript.milesDriven * 0.1f >= 100f || PlayerPreferences.bestMiles >= 100f))
+				else if (PlayerPreferences.ACH16Lock && (HUDScript.milesDriven * 0.1f >= 100f || PlayerPreferences.bestMiles >= 100f))
 				{
 					Debug.Log("CASE 16");
 					caseTurn = 16;
@@ -781,7 +780,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription16;
 					coinsX = 100;
 				}
-				else if (PlayerPreferences.ACH17Lock == flag && !PlayerPreferences.joatJeepLock && !PlayerPreferences.joatSportsCarLock && !PlayerPreferences.joatFormula1Lock && !PlayerPreferences.joatPickupLock && !PlayerPreferences.joatSportyTruckLock && !PlayerPreferences.joatAmericanClassicLock && !PlayerPreferences.joatCopCarLock)
+				else if (PlayerPreferences.ACH17Lock && !PlayerPreferences.joatJeepLock && !PlayerPreferences.joatSportsCarLock && !PlayerPreferences.joatFormula1Lock && !PlayerPreferences.joatPickupLock && !PlayerPreferences.joatSportyTruckLock && !PlayerPreferences.joatAmericanClassicLock && !PlayerPreferences.joatCopCarLock)
 				{
 					Debug.Log("CASE 17");
 					caseTurn = 17;
@@ -790,7 +789,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription17;
 					coinsX = 20;
 				}
-				else if (PlayerPreferences.ACH18Lock == flag && PlayerPreferences.minigunKillCount >= 5000)
+				else if (PlayerPreferences.ACH18Lock && PlayerPreferences.minigunKillCount >= 5000)
 				{
 					Debug.Log("CASE 18");
 					caseTurn = 18;
@@ -799,7 +798,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription18;
 					coinsX = 25;
 				}
-				else if (PlayerPreferences.ACH19Lock == flag && PlayerPreferences.lgdtDiff >= 7)
+				else if (PlayerPreferences.ACH19Lock && PlayerPreferences.lgdtDiff >= 7)
 				{
 					Debug.Log("CASE 19");
 					caseTurn = 19;
@@ -808,7 +807,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription19;
 					coinsX = 10;
 				}
-				else if (PlayerPreferences.ACH20Lock == flag && PlayerPreferences.lgdtDiffFive >= 5)
+				else if (PlayerPreferences.ACH20Lock && PlayerPreferences.lgdtDiffFive >= 5)
 				{
 					Debug.Log("CASE 20");
 					caseTurn = 20;
@@ -817,7 +816,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription20;
 					coinsX = 25;
 				}
-				else if (PlayerPreferences.ACH21Lock == flag && PlayerPreferences.driveOverCount >= 1000)
+				else if (PlayerPreferences.ACH21Lock && PlayerPreferences.driveOverCount >= 1000)
 				{
 					Debug.Log("CASE 21");
 					caseTurn = 21;
@@ -826,7 +825,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription21;
 					coinsX = 25;
 				}
-				else if (PlayerPreferences.ACH22Lock == flag && PlayerPreferences.fbLike == flag)
+				else if (PlayerPreferences.ACH22Lock && PlayerPreferences.fbLike)
 				{
 					Debug.Log("CASE 22");
 					caseTurn = 22;
@@ -835,7 +834,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription22;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH23Lock == flag && PlayerPreferences.twLike == flag)
+				else if (PlayerPreferences.ACH23Lock && PlayerPreferences.twLike)
 				{
 					Debug.Log("CASE 23");
 					caseTurn = 23;
@@ -844,7 +843,7 @@ public class AfterLosingMenu : MonoBehaviour
 					achDescriptionX = achDescription23;
 					coinsX = 5;
 				}
-				else if (PlayerPreferences.ACH24Lock == flag && PlayerPreferences.shareMaster == flag)
+				else if (PlayerPreferences.ACH24Lock && PlayerPreferences.shareMaster)
 				{
 					Debug.Log("CASE 24");
 					caseTurn = 24;
@@ -883,7 +882,7 @@ public class AfterLosingMenu : MonoBehaviour
 				RRSocialNetworkPluginKit.postToApsalar("Post-Lose, Rate App");
 				if (!PlayerPreferences.isAmazon)
 				{
-					if (PlayerPreferences.paidVersion1 == flag)
+					if (PlayerPreferences.paidVersion1)
 					{
 						Application.OpenURL("https://market.android.com/details?id=com.brilaro.drivingwithzombiespro");
 					}
@@ -920,7 +919,6 @@ public class AfterLosingMenu : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator Request()
 	{
-		bool flag = true;
 		if (requestStatus)
 		{
 			// Cleared before the send so an earlier result is not read as this request's reply.
@@ -933,11 +931,11 @@ public class AfterLosingMenu : MonoBehaviour
 			form.AddField("USER_NAME", string.Empty + PlayerPreferences.userName + string.Empty);
 			form.AddField("MILES_COUNT", string.Empty + (HUDScript.milesDriven * 0.1f).ToString("F1", CultureInfo.InvariantCulture) + string.Empty);
 			form.AddField("KILLS_COUNT", string.Empty + HUDScript.zombiesKilled + string.Empty);
-			if (PlayerPreferences.isAmazon == flag)
+			if (PlayerPreferences.isAmazon)
 			{
 				form.AddField("buildType", "amazon");
 			}
-			else if (PlayerPreferences.paidVersion1 == flag)
+			else if (PlayerPreferences.paidVersion1)
 			{
 				form.AddField("buildType", "paidapp1");
 			}
@@ -993,7 +991,6 @@ public class AfterLosingMenu : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator nameEntryRequest()
 	{
-		bool flag = true;
 		if (requestStatus)
 		{
 			Debug.Log("Request Send For Name Entry");
@@ -1002,11 +999,11 @@ public class AfterLosingMenu : MonoBehaviour
 			form.AddField("IMEI", PlayerPreferences.deviceUniqueIdentifier);
 			form.AddField("PageName", "registeruser.aspx");
 			form.AddField("USER_NAME", string.Empty + tempNameData + string.Empty);
-			if (PlayerPreferences.isAmazon == flag)
+			if (PlayerPreferences.isAmazon)
 			{
 				form.AddField("buildType", "amazon");
 			}
-			else if (PlayerPreferences.paidVersion1 == flag)
+			else if (PlayerPreferences.paidVersion1)
 			{
 				form.AddField("buildType", "paidapp1");
 			}
@@ -1610,16 +1607,15 @@ public class AfterLosingMenu : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator SyncRequest()
 	{
-		bool flag = true;
 		string url = UserPrefs.URL;
 		WWWForm form = new WWWForm();
 		form.AddField("imei", PlayerPreferences.deviceUniqueIdentifier);
 		form.AddField("pageName", "syncCall.aspx");
-		if (PlayerPreferences.isAmazon == flag)
+		if (PlayerPreferences.isAmazon)
 		{
 			form.AddField("buildType", "amazon");
 		}
-		else if (PlayerPreferences.paidVersion1 == flag)
+		else if (PlayerPreferences.paidVersion1)
 		{
 			form.AddField("buildType", "paidapp1");
 		}

@@ -22,8 +22,6 @@ public class LoadingScene : MonoBehaviour
 
     public virtual void Start()
     {
-        var isamazon = true;
-
         // Only an exact width of 480 gets the small font; every other width gets the large one.
         if (Screen.width == 480)
         {
@@ -39,11 +37,10 @@ public class LoadingScene : MonoBehaviour
         AsyncOperation async = null;
         if (GameState.gameState == GameStatus.Ready)
         {
-            // isamazon is always true, so this only checks that both flags are set.
-            if (PlayerPreferences.isAmazon == isamazon)
+            if (PlayerPreferences.isAmazon)
             {
                 Debug.Log("--------Loading scene start function if block---------");
-                if (MainMenu.FirstTimeLoadCheck == isamazon)
+                if (MainMenu.FirstTimeLoadCheck)
                 {
                     Debug.Log("FirstTimeLoadCheck at startclicking menu" + MainMenu.FirstTimeLoadCheck);
                     // Volume is zeroed before playback starts so the car sound is silent, then

@@ -36,11 +36,10 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        bool isAmazon = true;
         StartCoroutine(SyncRequest());
         // The car sound is loaded only on the Amazon build and only while FirstTimeLoadCheck is
         // set. This line does not clear that flag.
-        if (PlayerPreferences.isAmazon == isAmazon && FirstTimeLoadCheck)
+        if (PlayerPreferences.isAmazon && FirstTimeLoadCheck)
         {
             RRSocialNetworkPluginKit.loadSoundCar();
             Debug.Log("Sound Loading... ");
@@ -116,7 +115,6 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        bool isAmazon = true;
         // The Escape key is the Android back key. It logs the quit, ends the analytics session,
         // releases the Amazon car sound, and exits the app.
         if(Input.GetKeyDown(KeyCode.Escape))
@@ -128,7 +126,7 @@ public class MainMenu : MonoBehaviour
             RRSocialNetworkPluginKit.postToApsalar("Home, Flurry End Session");
             // The session is ended after the two events are logged, so both are counted in it.
             FlurryAndroid.onEndSession();
-            if(PlayerPreferences.isAmazon == isAmazon)
+            if(PlayerPreferences.isAmazon)
             {
                 RRSocialNetworkPluginKit.stopSoundCar();
                 RRSocialNetworkPluginKit.releaseSoundCar();
@@ -338,17 +336,15 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public virtual IEnumerator SyncRequest()
     {
-        bool isAmazon = true;
         string url = UserPrefs.URL;
         WWWForm form = new WWWForm();
         form.AddField("imei", PlayerPreferences.deviceUniqueIdentifier);
         form.AddField("pageName", "syncCall.aspx");
-        // The local isAmazon is always true, so these comparisons test the flags against true. The
-        // Amazon build takes priority over the paid build, and anything else is reported as
+        // The Amazon build takes priority over the paid build, and anything else is reported as
         // "android".
-        if(PlayerPreferences.isAmazon == isAmazon)
+        if(PlayerPreferences.isAmazon)
             form.AddField("buildType", "amazon");
-        else if(PlayerPreferences.paidVersion1 == isAmazon)
+        else if(PlayerPreferences.paidVersion1)
             form.AddField("buildType", "paidapp1");
         else
             form.AddField("buildType", "android");

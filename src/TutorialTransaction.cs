@@ -30,7 +30,6 @@ using UnityEngine;
 	public Font font1Small;
 	
 	void Start () {
-		bool mb = true;
 		Rect rect;
 			movement = 1;
 				// Wide screens use a fixed 512-pixel banner; narrower ones scale with the screen,
@@ -52,7 +51,7 @@ using UnityEngine;
 					guiTexture.pixelInset = rect;
 					
 					// Only the height differs for Amazon builds: 150 instead of 128.
-					if(PlayerPreferences.isAmazon==mb){
+					if(PlayerPreferences.isAmazon){
 						float barHeight = 150;
 						rect = guiTexture.pixelInset;
 						rect.height = barHeight;
