@@ -296,20 +296,20 @@ public class AfterLosingMenu : MonoBehaviour
 		}
 		// Margins scale with the screen size, e.g. a 480 px tall screen gives shareProgressbtn a
 		// top margin of 15 px.
-		shareProgressbtn.margin.top = (int)((float)Screen.height / 32f);
-		noteStyle.margin.top = (int)((float)Screen.height / 16f);
-		savebtn.margin.top = (int)((float)Screen.height / 48f);
-		savebtn.margin.bottom = (int)((float)Screen.height / 48f);
-		skip.margin.top = (int)((float)Screen.height / 31f);
-		tryAgainbtn.margin.left = (int)((float)Screen.width / 40f);
-		tryAgainbtn.margin.top = (int)((float)Screen.height / 19f);
-		myarsenalbtn.margin.left = (int)((float)Screen.width / 6.65f);
-		myarsenalbtn.margin.bottom = (int)((float)Screen.height / 19f);
-		mygaragebtn.margin.left = (int)((float)Screen.width / 10f);
-		achHeadingStyle.margin.left = (int)((float)Screen.width / 20f);
-		achHeadingStyle.margin.top = (int)((float)Screen.height / 16f);
-		achImageStyle.margin.left = (int)((float)Screen.width / 20f);
-		achDescriptionStyle.margin.right = (int)((float)Screen.width / 20f);
+		shareProgressbtn.margin.top = (int)(Screen.height / 32f);
+		noteStyle.margin.top = (int)(Screen.height / 16f);
+		savebtn.margin.top = (int)(Screen.height / 48f);
+		savebtn.margin.bottom = (int)(Screen.height / 48f);
+		skip.margin.top = (int)(Screen.height / 31f);
+		tryAgainbtn.margin.left = (int)(Screen.width / 40f);
+		tryAgainbtn.margin.top = (int)(Screen.height / 19f);
+		myarsenalbtn.margin.left = (int)(Screen.width / 6.65f);
+		myarsenalbtn.margin.bottom = (int)(Screen.height / 19f);
+		mygaragebtn.margin.left = (int)(Screen.width / 10f);
+		achHeadingStyle.margin.left = (int)(Screen.width / 20f);
+		achHeadingStyle.margin.top = (int)(Screen.height / 16f);
+		achImageStyle.margin.left = (int)(Screen.width / 20f);
+		achDescriptionStyle.margin.right = (int)(Screen.width / 20f);
 		// caseTurn must be set before an achievement is chosen, and AchievementRequest reads it.
 		caseTurn = 1;
 		achievidACH = string.Empty;
@@ -412,7 +412,7 @@ public class AfterLosingMenu : MonoBehaviour
 		// early.
 		if (!isNameSaved)
 		{
-			GUILayout.BeginArea(new Rect((float)Screen.width / 6f, (float)Screen.height / 3f, (float)Screen.width / 1.5f, (float)Screen.height / 2.5f), bkgImage);
+			GUILayout.BeginArea(new Rect(Screen.width / 6f, Screen.height / 3f, Screen.width / 1.5f, Screen.height / 2.5f), bkgImage);
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("Please choose your username.\nUse your Twitter handle if you have one (i.e. @johnsmith).", noteStyle);
@@ -420,7 +420,7 @@ public class AfterLosingMenu : MonoBehaviour
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			tempNameData = GUILayout.TextField(tempNameData, maxNameLength, GUILayout.MinWidth((float)Screen.width / 4f));
+			tempNameData = GUILayout.TextField(tempNameData, maxNameLength, GUILayout.MinWidth(Screen.width / 4f));
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
@@ -454,7 +454,7 @@ public class AfterLosingMenu : MonoBehaviour
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
 			// The name is sent only when the field holds none of the status messages.
-			if (GUILayout.Button(string.Empty, savebtn, GUILayout.Width((float)Screen.width / 10f), GUILayout.Height((float)Screen.height / 12f)) && tempNameData != "Enter Name" && tempNameData != "Please Wait..." && tempNameData != "Name already exists" && tempNameData != "Re-enter Name")
+			if (GUILayout.Button(string.Empty, savebtn, GUILayout.Width(Screen.width / 10f), GUILayout.Height(Screen.height / 12f)) && tempNameData != "Enter Name" && tempNameData != "Please Wait..." && tempNameData != "Name already exists" && tempNameData != "Re-enter Name")
 			{
 				Debug.Log("---Log---Post-Lose, Save Username ");
 				FlurryAndroid.logEvent("Post-Lose, Save Username");
@@ -489,8 +489,8 @@ public class AfterLosingMenu : MonoBehaviour
 				if (!checkDialouge)
 				{
 					GUILayout.BeginArea(new Rect(0f, 0f, Screen.width, Screen.height));
-					GUILayout.BeginHorizontal(GUIStyle.none, GUILayout.Width((float)Screen.width - (float)Screen.width / 20f), GUILayout.Height((float)Screen.height - (float)Screen.height / 12f));
-					GUILayout.BeginArea(new Rect((float)Screen.width / 29.5f, (float)(Screen.height / 3), (float)Screen.width / 2.4f, (float)Screen.height / 2f), Background);
+					GUILayout.BeginHorizontal(GUIStyle.none, GUILayout.Width(Screen.width - Screen.width / 20f), GUILayout.Height(Screen.height - Screen.height / 12f));
+					GUILayout.BeginArea(new Rect(Screen.width / 29.5f, Screen.height / 3, Screen.width / 2.4f, Screen.height / 2f), Background);
 					GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
 					GUILayout.Label("\nYOU DROVE ", leftSidelabel);
@@ -543,7 +543,7 @@ public class AfterLosingMenu : MonoBehaviour
 					GUILayout.EndHorizontal();
 					GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
-					if (GUILayout.Button(string.Empty, shareProgressbtn, GUILayout.Width((float)Screen.width / 3.25f), GUILayout.Height((float)Screen.height / 10f)))
+					if (GUILayout.Button(string.Empty, shareProgressbtn, GUILayout.Width(Screen.width / 3.25f), GUILayout.Height(Screen.height / 10f)))
 					{
 						Debug.Log("---Log---Post-Lose, Share Progress ");
 						FlurryAndroid.logEvent("Post-Lose, Share Progress");
@@ -560,30 +560,30 @@ public class AfterLosingMenu : MonoBehaviour
 					GUILayout.FlexibleSpace();
 					GUILayout.EndHorizontal();
 					GUILayout.EndArea();
-					GUILayout.BeginVertical(GUIStyle.none, GUILayout.Width((float)Screen.width / 2.5f), GUILayout.Height((float)Screen.height / 2f));
-					GUILayout.BeginArea(new Rect((float)Screen.width - ((float)Screen.width / 6.5f + Screen.width / 5), (float)(Screen.height / 30), (float)(Screen.width / 3), (float)Screen.height / 3.5f));
-					if (GUILayout.Button(string.Empty, logoStyle, GUILayout.Width((float)(Screen.width / 3)), GUILayout.Height((float)Screen.height / 3.5f)))
+					GUILayout.BeginVertical(GUIStyle.none, GUILayout.Width(Screen.width / 2.5f), GUILayout.Height(Screen.height / 2f));
+					GUILayout.BeginArea(new Rect(Screen.width - (Screen.width / 6.5f + Screen.width / 5), Screen.height / 30, Screen.width / 3, Screen.height / 3.5f));
+					if (GUILayout.Button(string.Empty, logoStyle, GUILayout.Width(Screen.width / 3), GUILayout.Height(Screen.height / 3.5f)))
 					{
 						PlayerPreferences.Save();
 						Application.LoadLevel("MainMenu");
 					}
 					GUILayout.EndArea();
-					GUILayout.BeginArea(new Rect((float)Screen.width / 2f + (float)Screen.width / 20f, (float)Screen.height / 3f, (float)Screen.width / 2.4f, (float)Screen.height / 2f), Background);
-					if (GUILayout.Button(string.Empty, tryAgainbtn, GUILayout.Width((float)Screen.width / 4.25f), GUILayout.Height((float)Screen.height / 8f)))
+					GUILayout.BeginArea(new Rect(Screen.width / 2f + Screen.width / 20f, Screen.height / 3f, Screen.width / 2.4f, Screen.height / 2f), Background);
+					if (GUILayout.Button(string.Empty, tryAgainbtn, GUILayout.Width(Screen.width / 4.25f), GUILayout.Height(Screen.height / 8f)))
 					{
 						Debug.Log("---Log---Post-Lose, Try Again");
 						FlurryAndroid.logEvent("Post-Lose, Try Again");
 						RRSocialNetworkPluginKit.postToApsalar("Post-Lose, Try Again");
 						Application.LoadLevel("Main Scene");
 					}
-					if (GUILayout.Button(string.Empty, mygaragebtn, GUILayout.Width((float)Screen.width / 4.25f), GUILayout.Height((float)Screen.height / 8f)))
+					if (GUILayout.Button(string.Empty, mygaragebtn, GUILayout.Width(Screen.width / 4.25f), GUILayout.Height(Screen.height / 8f)))
 					{
 						Debug.Log("---Log---Post-Lose, My Garage");
 						FlurryAndroid.logEvent("Post-Lose, My Garage");
 						RRSocialNetworkPluginKit.postToApsalar("Post-Lose, My Garage");
 						Application.LoadLevel("GarageMenu");
 					}
-					if (GUILayout.Button(string.Empty, myarsenalbtn, GUILayout.Width((float)Screen.width / 4.25f), GUILayout.Height((float)Screen.height / 8f)))
+					if (GUILayout.Button(string.Empty, myarsenalbtn, GUILayout.Width(Screen.width / 4.25f), GUILayout.Height(Screen.height / 8f)))
 					{
 						Debug.Log("---Log---Post-Lose, My Arsenal");
 						FlurryAndroid.logEvent("Post-Lose, My Arsenal");
@@ -866,16 +866,16 @@ public class AfterLosingMenu : MonoBehaviour
 		}
 		else
 		{
-			GUILayout.BeginArea(new Rect((float)Screen.width / 6f, (float)Screen.height / 3f, (float)Screen.width / 1.5f, (float)Screen.height / 2.25f), bkgImage);
+			GUILayout.BeginArea(new Rect(Screen.width / 6f, Screen.height / 3f, Screen.width / 1.5f, Screen.height / 2.25f), bkgImage);
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
 			GUILayout.Label("\nPlease show us some love by giving us a 5 star review :)", noteStyle);
 			GUILayout.FlexibleSpace();
 			GUILayout.EndHorizontal();
-			GUILayout.BeginArea(new Rect(0f, (float)Screen.height / 6f, (float)Screen.width / 1.5f, (float)Screen.height / 3f));
+			GUILayout.BeginArea(new Rect(0f, Screen.height / 6f, Screen.width / 1.5f, Screen.height / 3f));
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button(string.Empty, rateApp, GUILayout.Width((float)Screen.width / 5.35f), GUILayout.Height((float)Screen.height / 10f)))
+			if (GUILayout.Button(string.Empty, rateApp, GUILayout.Width(Screen.width / 5.35f), GUILayout.Height(Screen.height / 10f)))
 			{
 				Debug.Log("---Log---Post-Lose, Rate App ");
 				FlurryAndroid.logEvent("Post-Lose, Rate App");
@@ -901,7 +901,7 @@ public class AfterLosingMenu : MonoBehaviour
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
-			if (GUILayout.Button(string.Empty, skip, GUILayout.Width((float)Screen.width / 6.96f), GUILayout.Height((float)Screen.height / 12f)))
+			if (GUILayout.Button(string.Empty, skip, GUILayout.Width(Screen.width / 6.96f), GUILayout.Height(Screen.height / 12f)))
 			{
 				PlayerPreferences.isReviewed = true;
 			}
@@ -1236,12 +1236,12 @@ public class AfterLosingMenu : MonoBehaviour
 			HUDScript.coinsEarned += coins;
 			PlayerPreferences.doneAchievements++;
 		}
-		GUILayout.BeginArea(new Rect((float)Screen.width / 6f, (float)Screen.height / 5.5f, (float)Screen.width - (float)Screen.width / 3.25f, (float)Screen.height / 1.5f), Background);
+		GUILayout.BeginArea(new Rect(Screen.width / 6f, Screen.height / 5.5f, Screen.width - Screen.width / 3.25f, Screen.height / 1.5f), Background);
 		GUILayout.Label("NEW ACHIEVEMENT:", achHeadingStyle);
 		GUILayout.BeginHorizontal();
 		GUILayout.BeginVertical();
 		GUILayout.FlexibleSpace();
-		GUILayout.Label(achImage, achImageStyle, GUILayout.Width((float)Screen.width / 6f), GUILayout.Height((float)Screen.height / 4.5f));
+		GUILayout.Label(achImage, achImageStyle, GUILayout.Width(Screen.width / 6f), GUILayout.Height(Screen.height / 4.5f));
 		GUILayout.FlexibleSpace();
 		GUILayout.EndVertical();
 		GUILayout.BeginVertical();
@@ -1516,7 +1516,7 @@ public class AfterLosingMenu : MonoBehaviour
 			PlayerPreferences.shareMaster = true;
 		}
 		GUILayout.FlexibleSpace();
-		if (GUILayout.Button(string.Empty, continueBtn, GUILayout.Width((float)Screen.width / 5.5f), GUILayout.Height(Screen.height / 9)))
+		if (GUILayout.Button(string.Empty, continueBtn, GUILayout.Width(Screen.width / 5.5f), GUILayout.Height(Screen.height / 9)))
 		{
 			// Frees the reward guard and marks nothing as showing, so OnGUI searches for the next
 			// achievement.

@@ -40,9 +40,8 @@ public class InfoMenu : MonoBehaviour
 **********************************/
 	public virtual void Start()
 	{
-		// A value of -1 is SleepTimeout.NeverSleep, which keeps the screen awake while this menu
-		// is open.
-		Screen.sleepTimeout = -1;
+		// Keeps the screen awake while this menu is open.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		
 		// Only an exact width of 480 pixels gets the small fonts; any other width, smaller or
 		// larger, gets the large ones.

@@ -382,26 +382,24 @@ public class Leaderboard : MonoBehaviour
 /**********************************
 	Helper Functions
 ***********************************/
-	public virtual void toggleKeyButtonStates(GUIStyle activeKeyBtn,GUIStyle passiveKeyBtn, object state)
+	public virtual void toggleKeyButtonStates(GUIStyle activeKeyBtn,GUIStyle passiveKeyBtn, MainTab state)
 	{
 		// The on-state textures are copied into normal, so the chosen tab keeps its highlighted
 		// look. These GUIStyles are shared assets, so the change lasts beyond this screen.
 		activeKeyBtn.normal.background = activeKeyBtn.onActive.background;
 		passiveKeyBtn.normal.background = passiveKeyBtn.onNormal.background;
 		
-		// state must be a MainTab, or the unboxing cast throws.
-		mainTabType = (MainTab)state;
+		mainTabType = state;
 	}
 	
-	public virtual void toggleEraButtonStates(GUIStyle activeBtn, GUIStyle passiveBtn1, GUIStyle passiveBtn2 ,GUIStyle passiveBtn3, object era)
+	public virtual void toggleEraButtonStates(GUIStyle activeBtn, GUIStyle passiveBtn1, GUIStyle passiveBtn2 ,GUIStyle passiveBtn3, Era era)
 	{
 		activeBtn.normal.background = activeBtn.onActive.background;
 		passiveBtn1.normal.background = passiveBtn1.onNormal.background;
 		passiveBtn2.normal.background = passiveBtn2.onNormal.background;
 		passiveBtn3.normal.background = passiveBtn3.onNormal.background;
 		
-		// era must be an Era, or the unboxing cast throws.
-		eraTab = (Era)era;
+		eraTab = era;
 	}
 
 

@@ -70,7 +70,7 @@ public class MainMenu : MonoBehaviour
         }
         GameState.gameState = GameStatus.Ready;
         // Keeps the screen from dimming while the menu is open.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Exactly 480 px wide gets the small fonts. Every other width, smaller ones included, gets
         // the large fonts.
         if (Screen.width == 480)
@@ -87,23 +87,23 @@ public class MainMenu : MonoBehaviour
         }
             
         // Margins are fractions of the screen size so the layout scales across resolutions. For
-        // example, on an 800 px wide screen the label's left margin is 800/30 = 26 px, after the
-        // cast truncates it to an int.
-        labelstyle.margin.left = (int)(Screen.width/30);
-        labelstyle.margin.top = (int)(Screen.height/16);
+        // example, on an 800 px wide screen the label's left margin is 800/30 = 26 px, as the
+        // integer division truncates.
+        labelstyle.margin.left = Screen.width/30;
+        labelstyle.margin.top = Screen.height/16;
         startbtn.margin.left=(int)(Screen.width/15.75);
-        startbtn.margin.top = (int)(Screen.height/90);
+        startbtn.margin.top = Screen.height/90;
         mygaragebtn.margin.left = (int)(Screen.width/7.25);
-        mygaragebtn.margin.top = (int)(Screen.height/45);
+        mygaragebtn.margin.top = Screen.height/45;
         // Shifts the button text left and down so the count sits inside the button image. On an
         // 800x480 screen the offset is about (-14.0, 10.0).
         mygaragebtn.contentOffset = new Vector2(-(Screen.width/57.12f), Screen.height/48f);
-        myarsenalbtn.margin.left = (int)(Screen.width/5);
-        myarsenalbtn.margin.top = (int)(Screen.height/45);
+        myarsenalbtn.margin.left = Screen.width/5;
+        myarsenalbtn.margin.top = Screen.height/45;
         myarsenalbtn.contentOffset = new Vector2(-(Screen.width/57.12f), Screen.height/48f);
-        rightSidelabel1.margin.top = (int)(Screen.height/24);
-        leaderBoardbtn.margin.top = (int)(Screen.height/45);
-        facebookbtn.margin.right = (int)(Screen.width/40);
+        rightSidelabel1.margin.top = Screen.height/24;
+        leaderBoardbtn.margin.top = Screen.height/45;
+        facebookbtn.margin.right = Screen.width/40;
         // Computes progress from the local data so the bar has a value before the server reply
         // arrives.
         PlayerPreferences.updateProgress();
@@ -222,8 +222,8 @@ public class MainMenu : MonoBehaviour
         }
 
         // The margins are set every frame because they depend on the current screen width.
-        settingsbtn.margin.right = (int)(Screen.width / 80);
-        settingsbtn.margin.left = (int)(Screen.width / 80);
+        settingsbtn.margin.right = Screen.width / 80;
+        settingsbtn.margin.left = Screen.width / 80;
         if (GUILayout.Button("", settingsbtn, GUILayout.Width(Screen.width / 12.5f),
             GUILayout.Height(Screen.height / 7.5f)))
         {
@@ -281,7 +281,7 @@ public class MainMenu : MonoBehaviour
         GUILayout.EndHorizontal();
         GUILayout.BeginHorizontal();
         GUILayout.FlexibleSpace();
-        achievementsbtn.margin.top = (int)(Screen.height / 45);
+        achievementsbtn.margin.top = Screen.height / 45;
         if (GUILayout.Button("", achievementsbtn, GUILayout.Width(Screen.width / 5.5f),
             GUILayout.Height(Screen.height / 12.5f)))
         {
