@@ -928,9 +928,9 @@ public class AfterLosingMenu : MonoBehaviour
 			WWWForm form = new WWWForm();
 			form.AddField("IMEI", PlayerPreferences.deviceUniqueIdentifier);
 			form.AddField("PageName", "UpdateScore.aspx");
-			form.AddField("USER_NAME", string.Empty + PlayerPreferences.userName + string.Empty);
-			form.AddField("MILES_COUNT", string.Empty + (HUDScript.milesDriven * 0.1f).ToString("F1", CultureInfo.InvariantCulture) + string.Empty);
-			form.AddField("KILLS_COUNT", string.Empty + HUDScript.zombiesKilled + string.Empty);
+			form.AddField("USER_NAME", PlayerPreferences.userName);
+			form.AddField("MILES_COUNT", (HUDScript.milesDriven * 0.1f).ToString("F1", CultureInfo.InvariantCulture));
+			form.AddField("KILLS_COUNT", HUDScript.zombiesKilled.ToString());
 			if (PlayerPreferences.isAmazon)
 			{
 				form.AddField("buildType", "amazon");
@@ -998,7 +998,7 @@ public class AfterLosingMenu : MonoBehaviour
 			WWWForm form = new WWWForm();
 			form.AddField("IMEI", PlayerPreferences.deviceUniqueIdentifier);
 			form.AddField("PageName", "registeruser.aspx");
-			form.AddField("USER_NAME", string.Empty + tempNameData + string.Empty);
+			form.AddField("USER_NAME", tempNameData);
 			if (PlayerPreferences.isAmazon)
 			{
 				form.AddField("buildType", "amazon");
@@ -1543,13 +1543,13 @@ public class AfterLosingMenu : MonoBehaviour
 		// caseTurn is kept as it was at send time, so a Continue pressed before the reply arrives
 		// cannot queue a later achievement's ID.
 		int achievid = caseTurn;
-		form.AddField("achievid", string.Empty + achievid + string.Empty);
-		form.AddField("gainedCoins", string.Empty + coins + string.Empty);
+		form.AddField("achievid", achievid.ToString());
+		form.AddField("gainedCoins", coins.ToString());
 		Debug.Log("Coins send in AchievementRequest " + coins);
 		WWW www = new WWW(url, form);
 		// Starts as "false" so TotalCoins is never applied unless a Status element has been read.
 		string tempStatus = "false";
-		int tempTotalCoins = default(int);
+		int tempTotalCoins = 0;
 		yield return www;
 		if (www.error == null)
 		{
@@ -1627,7 +1627,6 @@ public class AfterLosingMenu : MonoBehaviour
 		form.AddField("pendingCalls", PlayerPreferences.pendingCallRequest);
 		WWW www = new WWW(url, form);
 		string tempStatus = "false";
-		int tempTotalCoins = default(int);
 		yield return www;
 		if (www.error == null)
 		{
@@ -1652,10 +1651,9 @@ public class AfterLosingMenu : MonoBehaviour
 				// seen first is ignored.
 				if (reader.Name == "TotalCoins" && (tempStatus == "true" || tempStatus == "True"))
 				{
-					tempTotalCoins = int.Parse(reader.ReadString());
 					// Unlike the achievement reply, the sync reply overwrites the local count even
 					// when it is lower.
-					PlayerPreferences.coinCount = tempTotalCoins;
+					PlayerPreferences.coinCount = int.Parse(reader.ReadString());
 				}
 			}
 		}

@@ -410,11 +410,8 @@ public class Leaderboard : MonoBehaviour
 	public virtual IEnumerator Request()
 	{
 		// Every pool is emptied here, so the lists hold only this request's entries.
-		if(usersNamePool.length > 0)
-		{
-			for(int k=0; usersNamePool.length>0;k++)
-			{object temp = usersNamePool.shift();}
-		}
+		while(usersNamePool.length > 0)
+			usersNamePool.shift();
 		usersKillsPool = new UnityScript.Lang.Array();
 		usersMilesDrivenPool = new UnityScript.Lang.Array();
 
@@ -470,48 +467,41 @@ public class Leaderboard : MonoBehaviour
 					// malformed number makes Parse throw, and the reply counts as an error.
 					if(reader.Name == "rank")
 					{
-						string tempMyRank = reader.ReadString().ToString();
-						myRank = int.Parse(tempMyRank);
+						myRank = int.Parse(reader.ReadString());
 					}
 
 					if(reader.Name == "total")
 					{
-						string tempTotalRec = reader.ReadString().ToString();
-						totalRec = int.Parse(tempTotalRec);
+						totalRec = int.Parse(reader.ReadString());
 					}
 					
 					// The server uses the same "best" element for both tabs. The current tab,
 					// the one asked for, decides how it is parsed.
 					if(reader.Name == "best" && mainTabType == MainTab.MILES)
 					{
-						string tempMyBest = reader.ReadString().ToString();
-						myMiles = float.Parse(tempMyBest, CultureInfo.InvariantCulture);
+						myMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
 					}
 					
 					if(reader.Name == "best" && mainTabType == MainTab.KILLS)
 					{
-						string tempMyBest = reader.ReadString().ToString();
-						myKills = int.Parse(tempMyBest);
+						myKills = int.Parse(reader.ReadString());
 					}
 					
 					if(reader.Name == "name")
 					{
-						string tempName = reader.ReadString().ToString();
 						// unshift puts each entry at the front, so the server's order is reversed
 						// on display. For example, names A, B, C become C, B, A.
-						poolsLength = usersNamePool.unshift(tempName);
+						poolsLength = usersNamePool.unshift(reader.ReadString());
 					}
 					
 					if(reader.Name == "kills")
 					{
-						string tempKills = reader.ReadString().ToString();
-						poolsLength = usersKillsPool.unshift(int.Parse(tempKills));
+						poolsLength = usersKillsPool.unshift(int.Parse(reader.ReadString()));
 					}
 					
 					if(reader.Name == "miles")
 					{
-						string tempMiles = reader.ReadString().ToString();
-						poolsLength = usersMilesDrivenPool.unshift(float.Parse(tempMiles, CultureInfo.InvariantCulture));
+						poolsLength = usersMilesDrivenPool.unshift(float.Parse(reader.ReadString(), CultureInfo.InvariantCulture));
 					}
 				}
 				}

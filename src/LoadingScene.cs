@@ -33,8 +33,7 @@ public class LoadingScene : MonoBehaviour
         }
         // Left margin scales with screen width, e.g. 1920 / 1.92 = 1000 pixels.
         noteStyle.margin.left = (int)(Screen.width / 1.92f);
-        // Stays null when the state is neither Ready nor StageEnd, and then no scene is loaded.
-        AsyncOperation async = null;
+        // No scene is loaded when the state is neither Ready nor StageEnd.
         if (GameState.gameState == GameStatus.Ready)
         {
             if (PlayerPreferences.isAmazon)
@@ -52,11 +51,11 @@ public class LoadingScene : MonoBehaviour
             }
             UserPrefs.TravelFactor = (int)UserPrefs.speed;
             UserPrefs.SteerLimit = (int)UserPrefs.steer;
-            async = Application.LoadLevelAsync("Main Scene");
+            Application.LoadLevelAsync("Main Scene");
         }
         else if (GameState.gameState == GameStatus.StageEnd)
         {
-            async = Application.LoadLevelAsync("StageEnd");
+            Application.LoadLevelAsync("StageEnd");
         }
     }
 

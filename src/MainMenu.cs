@@ -353,8 +353,6 @@ public class MainMenu : MonoBehaviour
         form.AddField("pendingCalls", PlayerPreferences.pendingCallRequest);
         WWW www = new WWW(url, form);
         string tempStatus = "false";
-        // Stays 0 unless a TotalCoins element is read after a true Status.
-        int tempTotalCoins = new int();
         Debug.Log("Request send for SyncCall");
         // Waits for the POST to finish. Nothing after this line runs in the same frame.
         yield return www;
@@ -389,8 +387,7 @@ public class MainMenu : MonoBehaviour
                     {
                         // int.Parse throws on empty or non-numeric text. That would end the
                         // coroutine before the Save call below runs.
-                        tempTotalCoins = int.Parse(reader.ReadString());
-                        PlayerPreferences.coinCount = tempTotalCoins;
+                        PlayerPreferences.coinCount = int.Parse(reader.ReadString());
                     }
                 }
             }
@@ -418,10 +415,7 @@ public class MainMenu : MonoBehaviour
         form.AddField("pageName", "getProgress.aspx");
         WWW www = new WWW(url, form);
         string tempStatus = null, tempName = null;
-        int tempTotalCoins = new int(), tempID = new int(), tempBestKills = new int();
-        float tempBestMiles = new float();
-        int tempTotalKills = new int();
-        float tempTotalMiles = new float();
+        int tempID = 0;
         string tempProduct = null;
         string tempbuildType = null;
         // attempt to contact the host
@@ -462,8 +456,7 @@ public class MainMenu : MonoBehaviour
                 }
                 if (reader.Name == "Coins")
                 {
-                    tempTotalCoins = Int32.Parse(reader.ReadString());
-                    PlayerPreferences.coinCount = tempTotalCoins;
+                    PlayerPreferences.coinCount = Int32.Parse(reader.ReadString());
                 }
                 // Each Id element unlocks one achievement. An achievement is counted in
                 // doneAchievements only while its lock flag is still true. Because the lock is
@@ -704,27 +697,23 @@ public class MainMenu : MonoBehaviour
 
                 if (reader.Name == "TotalKills")
                 {
-                    tempTotalKills = Int32.Parse(reader.ReadString());
-                    PlayerPreferences.totalKills = tempTotalKills;
+                    PlayerPreferences.totalKills = Int32.Parse(reader.ReadString());
                 }
                 if (reader.Name == "TotalMiles")
                 {
                     // The reply writes numbers with a dot, whatever the device's culture.
-                    tempTotalMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
-                    PlayerPreferences.totalMiles = tempTotalMiles;
+                    PlayerPreferences.totalMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
                 }
                 if (reader.Name == "BestKills")
                 {
                     // Parsed as a float and then truncated, so a value such as "12.0" or "12.7" is
                     // stored as 12.
-                    tempBestKills = (int)float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
-                    PlayerPreferences.bestKills = tempBestKills;
+                    PlayerPreferences.bestKills = (int)float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
 
                 }
                 if (reader.Name == "BestMiles")
                 {
-                    tempBestMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
-                    PlayerPreferences.bestMiles = tempBestMiles;
+                    PlayerPreferences.bestMiles = float.Parse(reader.ReadString(), CultureInfo.InvariantCulture);
                 }
 
 
