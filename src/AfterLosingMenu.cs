@@ -243,10 +243,10 @@ public class AfterLosingMenu : MonoBehaviour
 		StartCoroutine(SyncRequest());
 		if (HUDScript == null)
 		{
-			GameObject gameObject = GameObject.Find("HUD");
-			if (gameObject != null)
+			GameObject hud = GameObject.Find("HUD");
+			if (hud != null)
 			{
-				HUDScript = (HUD)gameObject.GetComponent(typeof(HUD));
+				HUDScript = (HUD)hud.GetComponent(typeof(HUD));
 			}
 		}
 		// Either the "Guest" placeholder or a name equal to the device ID counts as no chosen
@@ -331,15 +331,15 @@ public class AfterLosingMenu : MonoBehaviour
 			// 5.2 miles.
 			PlayerPreferences.updateTotalMiles(HUDScript.milesDriven * 0.1f);
 			PlayerPreferences.updateTotalKills(HUDScript.zombiesKilled);
-			TimeSpan timeSpan = DateTime.Now - PlayerPreferences.lastGameDateTime;
-			TimeSpan timeSpan2 = DateTime.Now - PlayerPreferences.lastGameDateTimeFive;
+			TimeSpan sinceLastGame = DateTime.Now - PlayerPreferences.lastGameDateTime;
+			TimeSpan sinceFiveMileStamp = DateTime.Now - PlayerPreferences.lastGameDateTimeFive;
 			// The daily streak grows only when the last game was 1 to 2 days ago, e.g. 30 hours
 			// later gives +1. A gap under a day leaves it unchanged, and 2 days or more resets it.
-			if (timeSpan.TotalDays >= 1.0 && timeSpan.TotalDays < 2.0)
+			if (sinceLastGame.TotalDays >= 1.0 && sinceLastGame.TotalDays < 2.0)
 			{
 				PlayerPreferences.lgdtDiff++;
 			}
-			else if (timeSpan.TotalDays >= 2.0)
+			else if (sinceLastGame.TotalDays >= 2.0)
 			{
 				PlayerPreferences.lgdtDiff = 0;
 			}
@@ -360,13 +360,13 @@ public class AfterLosingMenu : MonoBehaviour
 			// The five-mile streak grows only when its own timestamp is more than 1 and less than
 			// 2 days old and at least 5 miles have built up. Once that timestamp is over 2 days old
 			// the streak starts again from this game.
-			if (timeSpan2.TotalDays > 1.0 && timeSpan2.TotalDays < 2.0 && dailyCheck)
+			if (sinceFiveMileStamp.TotalDays > 1.0 && sinceFiveMileStamp.TotalDays < 2.0 && dailyCheck)
 			{
 				PlayerPreferences.lgdtDiffFive++;
 				PlayerPreferences.lastGameDateTimeFive = DateTime.Now;
 				PlayerPreferences.dtm = 0;
 			}
-			else if (timeSpan2.TotalDays > 2.0)
+			else if (sinceFiveMileStamp.TotalDays > 2.0)
 			{
 				PlayerPreferences.lgdtDiffFive = 0;
 				PlayerPreferences.lastGameDateTimeFive = DateTime.Now;
@@ -1592,10 +1592,10 @@ public class AfterLosingMenu : MonoBehaviour
 		{
 			Debug.Log("WWW Error: " + www.error);
 			PlayerPreferences.pendingCall = true;
-			int length2 = PlayerPreferences.pendingCallRequest.Length;
+			int length = PlayerPreferences.pendingCallRequest.Length;
 			// Same queue append as the status-failure path: strip the 7-character "</Game>"
 			// closer, add the achievement entry, then close the root again.
-			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest.Remove(length2 - 7, 7);
+			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest.Remove(length - 7, 7);
 			PlayerPreferences.pendingCallRequest = PlayerPreferences.pendingCallRequest + "<Achievement>" + "<pageName>availAchievement.aspx</pageName>" + "<achievid>" + achievid + "</achievid>" + "<gainedCoins>" + coins + "</gainedCoins>" + "</Achievement>" + "</Game>";
 		}
 		PlayerPreferences.Save();

@@ -35,9 +35,9 @@ using UnityEngine;
 				// Wide screens use a fixed 512-pixel banner; narrower ones scale with the screen,
 				// e.g. 640 wide gives width 409.6 and x -204.8, keeping the banner centred.
 				if(Screen.width >= 800){
-					float pixelInset1 = -256;
+					float barX = -256;
 					rect = guiTexture.pixelInset;
-					rect.x = pixelInset1;
+					rect.x = barX;
 					guiTexture.pixelInset = rect;
 					
 					float positionY = 0;
@@ -66,9 +66,9 @@ using UnityEngine;
 					stepInstructionStyle.font = font1Large;
 				
 				} else{
-					float pixelInset1 = -(Screen.width/3.125f);
+					float barX = -(Screen.width/3.125f);
 						rect = guiTexture.pixelInset;
-						rect.x = pixelInset1;
+						rect.x = barX;
 						guiTexture.pixelInset = rect;
 					
 					float positionY = 0;
@@ -107,9 +107,9 @@ using UnityEngine;
 					movement = 2;
 				}
 			} else if(movement == 2){	
-				float positionY2 = -guiTexture.pixelInset.height;
+				float positionY = -guiTexture.pixelInset.height;
 				rect = guiTexture.pixelInset;
-				rect.y = positionY2;
+				rect.y = positionY;
 				guiTexture.pixelInset = rect;
 			} else if(movement == 3){
 					float positionY = guiTexture.pixelInset.y+(100*Time.deltaTime);		/*-----Up Remove UI ---*/
