@@ -469,8 +469,8 @@ public class AfterLosingMenu : MonoBehaviour
 				requestStatus = true;
 				StartCoroutine(nameEntryRequest());
 				tempNameResponse = "Please Wait...";
-				// Cleared after the coroutine has started. nameEntryRequest reads tempNameData
-				// only after its first yield, so it may send an empty name.
+				// Cleared after the coroutine has started. nameEntryRequest has already put
+				// tempNameData in its form, since it runs up to its first yield at once.
 				tempNameData = string.Empty;
 			}
 			GUILayout.FlexibleSpace();
