@@ -410,8 +410,7 @@ public class Leaderboard : MonoBehaviour
 	public virtual IEnumerator Request()
 	{
 		// Every pool is emptied here, so the lists hold only this request's entries.
-		while(usersNamePool.length > 0)
-			usersNamePool.shift();
+		usersNamePool = new UnityScript.Lang.Array();
 		usersKillsPool = new UnityScript.Lang.Array();
 		usersMilesDrivenPool = new UnityScript.Lang.Array();
 

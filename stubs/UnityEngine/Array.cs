@@ -1,4 +1,4 @@
-// Stand-in for UnityScript's Array (UnityScript.Lang.dll): a list of objects that grows at either end.
+// Stand-in for UnityScript's Array (UnityScript.Lang.dll): a list of objects that grows at the front.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -10,14 +10,6 @@ namespace UnityScript.Lang
         public int length { get { return items.Count; } }
 
         public object this[int index] { get { return items[index]; } }
-
-        /// <summary>Takes the first item away and returns it.</summary>
-        public object shift()
-        {
-            object first = items[0];
-            items.RemoveAt(0);
-            return first;
-        }
 
         /// <summary>Puts the item at the front and returns the new length.</summary>
         public int unshift(object item)
